@@ -32,9 +32,12 @@ namespace WebBrowserPlus.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
-        protected static void PressKey(Control control, char key)
+        /// <summary>
+        /// Raises a control's event as a user would, through its protected On... method (OnKeyPress, OnDoubleClick).
+        /// </summary>
+        protected static void Raise(Control control, string onEvent, EventArgs e)
         {
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyPressEventArgs(key) });
+            typeof(Control).GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
         }
     }
 }

@@ -48,7 +48,7 @@ namespace WebBrowserPlus.Tests
                 Assert.Equal("", txtFolderName.Text);
                 Assert.False(btnAddFolder.Enabled);
                 txtFolderName.Text = "Sport";
-                PressKey(txtFolderName, '\r');
+                Raise(txtFolderName, "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.Equal(new[] { "News", "Sport" }, FolderNames());
                 Assert.Equal(2, Find<ListView>(form, "lstFolders").Items.Count);
             }
