@@ -93,7 +93,8 @@ namespace WebBrowserPlus
                 if (x.Trim() != "")
                     _SearchWord = _SearchWord + x + "+";
             }
-            _SearchWord = _SearchWord.Substring(0, _SearchWord.Length - 1);
+            if (_SearchWord != null)
+                _SearchWord = _SearchWord.Substring(0, _SearchWord.Length - 1);
         }
     }
 }

@@ -80,6 +80,7 @@ namespace WebBrowserPlus.Tests
                 Find<Button>(form, "btnSearch").PerformClick();
                 Assert.Equal("http://www.bing.com/search?q=red+apple+pie", txtAddress.Text);
             }
+            Assert.Null(new ETwork("   ", 0, 0).WebSearchWord);
         }
 
         [Theory]
