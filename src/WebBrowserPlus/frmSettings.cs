@@ -296,17 +296,15 @@ namespace WebBrowserPlus
         private void LoadListView()
         {
             this.btnDeleteFolder.Enabled = false;
-            List<string> stringList = new List<string>();
-            stringList = this.clsDB.FillListView();
+            List<string> folders = this.clsDB.FillListView();
             this.lstFolders.Items.Clear();
-            if (stringList.Count != 0)
+            if (folders.Count != 0)
             {
-                string[] strArray = new string[] { "" };
-                foreach (string str in stringList)
+                foreach (string folder in folders)
                 {
-                    strArray = str.Split(new char[] { '\b' });
-                    ListViewItem item = this.lstFolders.Items.Add(strArray[0]);
-                    item.SubItems.Add(strArray[1]);
+                    string[] folderFields = folder.Split(new char[] { '\b' });
+                    ListViewItem item = this.lstFolders.Items.Add(folderFields[0]);
+                    item.SubItems.Add(folderFields[1]);
                 }
                 if (this.lstFolders.Items.Count > 0)
                 {
