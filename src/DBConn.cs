@@ -482,7 +482,7 @@ namespace WebBrowserPlus
             try
             {
                 Conn1.Open();
-                cmd.CommandText = cmd.CommandText = "SELECT UrlNotes FROM UrlPath WHERE ID = " + BookMarkSelected;
+                cmd.CommandText = "SELECT UrlNotes FROM UrlPath WHERE ID = " + BookMarkSelected;
                 SqlDataReader Data = cmd.ExecuteReader();
                 Data.Read();
                 if (!Data.IsDBNull(0))
