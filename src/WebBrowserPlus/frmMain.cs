@@ -140,11 +140,11 @@ namespace WebBrowserPlus
             this.toolTip1.Active = this.clsDB.SHOW_TOOL_TIPS;
             this.folderIDs.Clear();
             this.cmbFolders.Items.Clear();
-            foreach (string str in this.clsDB.FillListView())
+            foreach (string folder in this.clsDB.FillListView())
             {
-                string[] strArray = str.Split(new char[] { '\b' });
-                this.folderIDs.Add(strArray[0]);
-                this.cmbFolders.Items.Add(strArray[1]);
+                string[] folderFields = folder.Split(new char[] { '\b' });
+                this.folderIDs.Add(folderFields[0]);
+                this.cmbFolders.Items.Add(folderFields[1]);
             }
             if (this.cmbFolders.Items.Count > 0)
             {
@@ -537,12 +537,12 @@ namespace WebBrowserPlus
             this.txtNotes.Text = "";
             if (this.cmbFolders.SelectedIndex >= 0)
             {
-                foreach (string str in this.clsDB.FillBookMarks(Convert.ToInt32(this.folderIDs[this.cmbFolders.SelectedIndex])))
+                foreach (string bookmark in this.clsDB.FillBookMarks(Convert.ToInt32(this.folderIDs[this.cmbFolders.SelectedIndex])))
                 {
-                    string[] strArray = str.Split(new char[] { '\b' });
-                    ListViewItem item = this.lstBookmarks.Items.Add(strArray[0]);
-                    item.SubItems.Add(strArray[1]);
-                    item.SubItems.Add(strArray[2]);
+                    string[] bookmarkFields = bookmark.Split(new char[] { '\b' });
+                    ListViewItem item = this.lstBookmarks.Items.Add(bookmarkFields[0]);
+                    item.SubItems.Add(bookmarkFields[1]);
+                    item.SubItems.Add(bookmarkFields[2]);
                 }
             }
             this.txtBookmarkName_TextChanged(this, EventArgs.Empty);
